@@ -1,71 +1,66 @@
-using Rg.Plugins.Popup.Services;
 using System;
 using System.Threading.Tasks;
-using Xamarin.Essentials;
+
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Xamarin.Essentials;
+
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Animations;
+using Rg.Plugins.Popup.Extensions;
+using Rg.Plugins.Popup.Services;
+
 
 namespace SelvoZo.Views.PopupPages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class LikeAppPopUp : Rg.Plugins.Popup.Pages.PopupPage
+    public partial class RateAppPopUp : PopupPage
     {
-        /// <summary>
-        /// Popup asking whether the user likes the app; every answer resets the stored like counter
-        /// unless the user opted out with IsNeverShow.
-        /// </summary>
-        public LikeAppPopUp()
+        public RateAppPopUp()
         {
             InitializeComponent();
+            // These texts replace the Text values given in the XAML.
             LoadInterface();
         }
 
         public async Task LoadInterface()
         {
-            // The label and button assignments run on a thread-pool thread, not the UI thread, and
-            // the returned task is not awaited by the constructor.
             await Task.Run(async () =>
             {
-                lblHeading.Text = "Two Minute English";
-                lblSubheading.Text = "Do you like  Two Minute English?";
-                btnYes.Text = "Yes";
-                btnNo.Text = "No";
-                btnCantDecide.Text = "Can't Decide";
+                // The body runs on a thread-pool thread, so label and button text must be set back
+                // on the UI thread.
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    lblHeading.Text = "Two Minute English";
+                    lblSubheading.Text = "Will you show your love by rating us 5 * on the play store ?";
+                    btnYes.Text = "Yes";
+                    btnNo.Text = "No";
+                });
             });
         }
 
-        async void btnNo_Clicked(System.Object sender, System.EventArgs e)
-        {
-            UpdateLikeCount();
-            // Each handler pops this popup before pushing the next one, so only one popup is on
-            // the stack at a time.
-            await PopupNavigation.Instance.PopAsync(true);
-            await PopupNavigation.Instance.PushAsync(new SendFeedbackPopUp(), true);
-        }
-
-        async void btnYes_Clicked(System.Object sender, System.EventArgs e)
-        {
-            UpdateLikeCount();
-            
-            await PopupNavigation.Instance.PopAsync(true);
-            await PopupNavigation.Instance.PushAsync(new RateAppPopUp(), true);
-        }
-
-        async void btnCantDecide_Clicked(System.Object sender, System.EventArgs e)
-        {
-            UpdateLikeCount();
-            await PopupNavigation.Instance.PopAsync(true);
-        }
-
-        private void UpdateLikeCount()
+        private async void btnNo_Clicked(object sender, EventArgs e)
         {
             Models.ApplikeModel.Applike applike = Models.ApplikeModel.Get();
-            // A user who chose never to be asked keeps the stored record unchanged.
-            if (!applike.IsNeverShow)
+            // Writes only when the flag is still false, so pressing No again causes no extra
+            // update.
+            if (!(applike.IsNeverShow))
             {
-                applike.LikeCount = 0;
+                applike.IsNeverShow = true;
                 Models.ApplikeModel.Update(applike);
             }
+
+            await PopupNavigation.Instance.PopAsync();
+        }
+
+        /// <summary>
+        /// Yes records nothing, so the pop-up may be shown again later.
+        /// </summary>
+        private async void btnYes_Clicked(object sender, EventArgs e)
+        {
+            await PopupNavigation.Instance.PopAsync();
+            // The store link is built from this app's own package name.
+            await Launcher.OpenAsync(new Uri("http://play.google.com/store/apps/details?id=" + AppInfo.PackageName));
         }
     }
 }
