@@ -1,0 +1,7 @@
+namespace SelvoZo
+{
+    public interface INativePages
+    {
+        void StartAc();
+    }
+}
