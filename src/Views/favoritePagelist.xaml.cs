@@ -108,7 +108,7 @@ namespace SelvoZo.Views
                 else
                 {
                     DependencyService.Get<ISQLite>().AddFavorites("UPDATE channel_videos SET favchannelid = 1 WHERE ID = " + videoId);
-                    DependencyService.Get<ISQLite>().Show("Video has been added to your favorite list");
+                    DependencyService.Get<ISQLite>().Show("Video has been removed from your favorite list");
                     // A fresh instance is pushed and this one removed so the list is re-queried
                     // without the changed row.
                     await Navigation.PushAsync(new favoritePagelist());

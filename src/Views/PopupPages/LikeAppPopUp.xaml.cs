@@ -22,15 +22,18 @@ namespace SelvoZo.Views.PopupPages
 
         public async Task LoadInterface()
         {
-            // The label and button assignments run on a thread-pool thread, not the UI thread, and
-            // the returned task is not awaited by the constructor.
+            // The body runs on a thread-pool thread, so the label and button texts are set back on
+            // the UI thread; the returned task is not awaited by the constructor.
             await Task.Run(async () =>
             {
-                lblHeading.Text = "Two Minute English";
-                lblSubheading.Text = "Do you like  Two Minute English?";
-                btnYes.Text = "Yes";
-                btnNo.Text = "No";
-                btnCantDecide.Text = "Can't Decide";
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    lblHeading.Text = "Two Minute English";
+                    lblSubheading.Text = "Do you like  Two Minute English?";
+                    btnYes.Text = "Yes";
+                    btnNo.Text = "No";
+                    btnCantDecide.Text = "Can't Decide";
+                });
             });
         }
 

@@ -17,10 +17,12 @@ namespace SelvoZo.Views.PopupPages
 		}
 
 		public async Task LoadInterface () => await Task.Run(async () => {
+			Device.BeginInvokeOnMainThread(() => {
 			  lblHeading.Text = "Update Available";
 			  lblSubheading.Text = "There's a new version avaialble.";
 			  btnUpdate.Text = "Update Now";
 			  btnLater.Text = "Later";
+			});
 			});
 
 		/// <summary>
