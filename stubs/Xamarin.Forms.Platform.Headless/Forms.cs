@@ -57,10 +57,11 @@ namespace Xamarin.Forms
         /// </summary>
         public static void PrintScreen(Application application)
         {
+            // A navigation page shows the top of its stack, as the phone's renderer does.
             Page page = application.MainPage;
             while (page is NavigationPage || page is MasterDetailPage)
             {
-                page = page is NavigationPage navigation ? navigation.CurrentPage : ((MasterDetailPage)page).Detail;
+                page = page is NavigationPage navigation ? navigation.Pages.Last() : ((MasterDetailPage)page).Detail;
             }
             Console.WriteLine("== " + page.GetType().Name);
             foreach (Element element in Visible(page))
