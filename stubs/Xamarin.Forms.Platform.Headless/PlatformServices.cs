@@ -1,6 +1,6 @@
-// Stand-in for the phone's device services behind Xamarin.Forms: one thread, timers, a folder for the
-// app's files, and the system's actions written to standard output. What nothing calls is not
-// supported.
+// Stand-in for the phone's device services behind Xamarin.Forms: one thread, named sizes, a folder
+// for the app's files, and the system's actions written to standard output. What nothing calls is
+// not supported.
 using System;
 using System.IO;
 using System.Reflection;
@@ -18,7 +18,7 @@ namespace Xamarin.Forms
 
         public string RuntimePlatform => Device.Android;
 
-        // There is one thread: main-thread calls run at once.
+        // Main-thread calls run at once, on the calling thread.
         public void BeginInvokeOnMainThread(Action action) => action();
 
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
@@ -39,21 +39,11 @@ namespace Xamarin.Forms
 
         public void OpenUriAction(Uri uri) => Console.WriteLine("Open: " + uri);
 
-        public void StartTimer(TimeSpan interval, Func<bool> callback)
-        {
-            Task.Run(async () =>
-            {
-                do
-                {
-                    await Task.Delay(interval);
-                }
-                while (callback());
-            });
-        }
-
         public void QuitApplication() => Console.WriteLine("App closed");
 
         public Ticker CreateTicker() => throw new NotSupportedException();
+
+        public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
 
         public string GetHash(string input) => throw new NotSupportedException();
 
