@@ -116,11 +116,13 @@ namespace SelvoZo.Views
         private void SearchBar_SearchButtonPressed(object sender, EventArgs e)
         {
             // The query runs off the UI thread. Only the ItemsSource assignment goes back to the
-            // main thread. Search results keep the order they come back in and are not shuffled.
+            // main thread, and only while the box still holds the searched text. Search results keep
+            // the order they come back in and are not shuffled.
+            string text = this.Searchboxtxtbox.Text;
             Task.Run(() =>
             {
                 List<GetData> data = new List<GetData>();
-                data = DependencyService.Get<ISQLite>().GetVideo(this.Searchboxtxtbox.Text);
+                data = DependencyService.Get<ISQLite>().GetVideo(text);
                 List<GetData> entries = new List<GetData>();
                 foreach (var v in data)
                 {
@@ -137,7 +139,8 @@ namespace SelvoZo.Views
                 }
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    ListView.ItemsSource = entries;
+                    if (text == this.Searchboxtxtbox.Text)
+                        ListView.ItemsSource = entries;
                 });
             });
 
@@ -153,10 +156,11 @@ namespace SelvoZo.Views
             }
             else
             {
+                string text = this.Searchboxtxtbox.Text;
                 Task.Run(() =>
                 {
                     List<GetData> data = new List<GetData>();
-                    data = DependencyService.Get<ISQLite>().GetVideo(this.Searchboxtxtbox.Text);
+                    data = DependencyService.Get<ISQLite>().GetVideo(text);
                     List<GetData> entries = new List<GetData>();
                     foreach (var v in data)
                     {
@@ -173,7 +177,8 @@ namespace SelvoZo.Views
                     }
                     Device.BeginInvokeOnMainThread(() =>
                     {
-                        ListView.ItemsSource = entries;
+                        if (text == this.Searchboxtxtbox.Text)
+                            ListView.ItemsSource = entries;
                     });
                 });
             }
