@@ -73,7 +73,7 @@ namespace SelvoZo.Views
             // The display list is built in the same order as Entries, so its index also locates
             // the raw entry.
             int itemID = (ListView.ItemsSource as List<GetData>).IndexOf(e.Item as GetData);
-            int questionID = Convert.ToInt32(Entries[itemID].ID);
+            int questionID = Entries[itemID].ID;
             foreach (var entry in DependencyService.Get<ISQLite>().GetVideoId(questionID))
             {
                 Global.selvoZo.VideoID = entry.VideoId;

@@ -55,8 +55,7 @@ namespace SelvoZo.Views
         }
         public void LoadData()
         {
-            List<GetData> data = new List<GetData>();
-            data = DependencyService.Get<ISQLite>().GetList();
+            List<GetData> data = DependencyService.Get<ISQLite>().GetList();
             List<GetData> entries = new List<GetData>();
             data.ForEach((item) => {
                 string LikeCount = FormatNumber(Convert.ToInt32(item.likecount));
@@ -121,8 +120,7 @@ namespace SelvoZo.Views
             string text = this.Searchboxtxtbox.Text;
             Task.Run(() =>
             {
-                List<GetData> data = new List<GetData>();
-                data = DependencyService.Get<ISQLite>().GetVideo(text);
+                List<GetData> data = DependencyService.Get<ISQLite>().GetVideo(text);
                 List<GetData> entries = new List<GetData>();
                 foreach (var v in data)
                 {
@@ -159,8 +157,7 @@ namespace SelvoZo.Views
                 string text = this.Searchboxtxtbox.Text;
                 Task.Run(() =>
                 {
-                    List<GetData> data = new List<GetData>();
-                    data = DependencyService.Get<ISQLite>().GetVideo(text);
+                    List<GetData> data = DependencyService.Get<ISQLite>().GetVideo(text);
                     List<GetData> entries = new List<GetData>();
                     foreach (var v in data)
                     {
@@ -239,14 +236,11 @@ namespace SelvoZo.Views
         void OnTapped(object sender, EventArgs e)
         {
             StackLayout s = (StackLayout)sender;
-            string mn = s.ClassId.ToString();
-            List<GetVideoId> VID = new List<GetVideoId>();
-            VID = DependencyService.Get<ISQLite>().GetVideoId(Convert.ToInt32(mn));
             // If several rows match, the last VideoId wins. If none match, the previously stored
             // VideoID stays in place.
-            foreach (var item in VID)
+            foreach (var item in DependencyService.Get<ISQLite>().GetVideoId(Convert.ToInt32(s.ClassId)))
             {
-                Global.selvoZo.VideoID = item.VideoId.ToString();
+                Global.selvoZo.VideoID = item.VideoId;
             }
             // The type is registered just before Get so that the lookup can resolve it.
             DependencyService.Register<INativePages>();

@@ -36,7 +36,7 @@ namespace SelvoZo.Views
             var page9 = new MasterPageItem() { id = 9, Title = "Other Apps", Icon = "otherapp.png" };
             var page10 = new MasterPageItem() { id = 10, Title = "Share Application", Icon = "share.png" };
 
-            menuList.Add(page1); ;
+            menuList.Add(page1);
             menuList.Add(page2);
             menuList.Add(page3);
             menuList.Add(page4);
@@ -51,7 +51,7 @@ namespace SelvoZo.Views
             // raises no change events.
             navigationDrawerList.ItemsSource = menuList;
             // Home is the first detail page so the app never opens to an empty detail area.
-            Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(HomePage)));
+            Detail = new NavigationPage(new HomePage());
         }
 
         /// <summary>

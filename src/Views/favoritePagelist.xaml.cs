@@ -65,7 +65,6 @@ namespace SelvoZo.Views
         {
             var index = (ListView.ItemsSource as List<GetData>).IndexOf(e.Item as GetData);
             var idindex = Entries[index].ID;
-            var things = new List<GetVideoId>();
             foreach (var thing in DependencyService.Get<ISQLite>().GetVideoId(idindex))
             {
                 Global.selvoZo.VideoID = thing.VideoId;
@@ -121,7 +120,6 @@ namespace SelvoZo.Views
         private void OnTapped(object sender, EventArgs e)
         {
             var id = ((StackLayout)sender).ClassId;
-            var things = new List<GetVideoId>();
             // If several rows match, the last VideoId wins. With none, the global VideoID keeps
             // its previous value.
             foreach (var thing in DependencyService.Get<ISQLite>().GetVideoId(Convert.ToInt32(id)))
