@@ -44,27 +44,27 @@ namespace SelvoZo.Views
         {
 
             Entries = DependencyService.Get<ISQLite>().GetCustomList(SQlQuery);
-            var item = new List<GetData>();
+            var items = new List<GetData>();
 
             foreach (var entry in Entries)
             {
                 // A like count of zero or less shows as "1000+" and a view count as "10000+", so
                 // "0" displays "1000+ Likes". A null string converts to 0, but non-numeric text
                 // throws.
-                var likecout = Convert.ToInt32(entry.likecount) >0 ? entry.likecount : "1000+";
+                var likecount = Convert.ToInt32(entry.likecount) >0 ? entry.likecount : "1000+";
                 var viewcount = Convert.ToInt32(entry.viewcount) > 0 ? entry.viewcount : "10000+";
                 var date = entry.description.Split('.');
                 
-                item.Add(new GetData
+                items.Add(new GetData
                 {
                     ID =  entry.ID,
                     title = System.Net.WebUtility.HtmlDecode(entry.title),
                     thumbnail = "https://img.youtube.com/vi/" + entry.VideoId + "/maxresdefault.jpg",
                     description = entry.description,
-                    count = likecout + " Likes " + viewcount + " Views"
+                    count = likecount + " Likes " + viewcount + " Views"
                 });
             }
-            ListView.ItemsSource = item;
+            ListView.ItemsSource = items;
 
         }
 
@@ -72,9 +72,9 @@ namespace SelvoZo.Views
         {
             // The display list is built in the same order as Entries, so its index also locates
             // the raw entry.
-            int itemID = (ListView.ItemsSource as List<GetData>).IndexOf(e.Item as GetData);
-            int questionID = Entries[itemID].ID;
-            foreach (var entry in DependencyService.Get<ISQLite>().GetVideoId(questionID))
+            int index = (ListView.ItemsSource as List<GetData>).IndexOf(e.Item as GetData);
+            int id = Entries[index].ID;
+            foreach (var entry in DependencyService.Get<ISQLite>().GetVideoId(id))
             {
                 Global.selvoZo.VideoID = entry.VideoId;
             }
@@ -107,14 +107,14 @@ namespace SelvoZo.Views
         async void OnSwiped(object sender, SwipedEventArgs e)
         {
             // ClassId holds the row ID bound in the item template.
-            var questionID = ((StackLayout)sender).ClassId;
+            var id = ((StackLayout)sender).ClassId;
             // A ClassId that is not numeric leaves rowId at 0.
-            int.TryParse(questionID, out var rowId);
+            int.TryParse(id, out var rowId);
             switch (e.Direction)
             {
                 case SwipeDirection.Right:
                     // A favchannelid of 9 marks a favourite and 1 marks a non-favourite.
-                    if (DependencyService.Get<ISQLite>().CheckFavorites(questionID).favchannelid == 9)
+                    if (DependencyService.Get<ISQLite>().CheckFavorites(id).favchannelid == 9)
                     {
                         DependencyService.Get<ISQLite>().Show("Video has been added to your favorite list");
                     }
@@ -126,7 +126,7 @@ namespace SelvoZo.Views
 
                     break;
                 case SwipeDirection.Left:
-                    if (DependencyService.Get<ISQLite>().CheckFavorites(questionID).favchannelid == 1)
+                    if (DependencyService.Get<ISQLite>().CheckFavorites(id).favchannelid == 1)
                     {
                         await DisplayAlert("favorites list", "Video Already removed ", "Ok");
 
@@ -163,11 +163,11 @@ namespace SelvoZo.Views
 
         private void Favbuttonclick(object sender, EventArgs e)
         {
-            var questionID = ((ImageButton)sender).ClassId;
-            int.TryParse(questionID, out var rowId);
+            var id = ((ImageButton)sender).ClassId;
+            int.TryParse(id, out var rowId);
             // Only a value of 1 becomes 9 (added). Any other value, including 9, is set to 1
             // (removed), so each tap flips the state.
-            if (DependencyService.Get<ISQLite>().CheckFavorites(questionID).favchannelid == 1)
+            if (DependencyService.Get<ISQLite>().CheckFavorites(id).favchannelid == 1)
             {
                 DependencyService.Get<ISQLite>().AddFavorites("UPDATE channel_videos SET favchannelid = 9 WHERE ID = " + rowId);
                 DependencyService.Get<ISQLite>().Show("Video has been added to your favorite list");

@@ -37,19 +37,19 @@ namespace SelvoZo.Views
             // Only rows whose favchannelid is 9 are listed. The bookmark and swipe handlers set it
             // to 1, which drops the row from this query on the next load.
             Entries = DependencyService.Get<ISQLite>().GetCustomList("SELECT ID, title, description, thumbnail, videoid, likecount, viewcount from channel_videos where favchannelid = " + 9);
-            List<GetData> Entries1 = new List<GetData>();
+            List<GetData> items = new List<GetData>();
             foreach (var item in Entries)
             {
 
                 // A zero or negative count is shown as a fixed fallback: "100" likes and "1000"
                 // views. Convert.ToInt32 gives 0 for null and throws on non-numeric text.
-                var dolikecount = Convert.ToInt32(item.likecount) > 0 ? item.likecount : "100";
+                var likecount = Convert.ToInt32(item.likecount) > 0 ? item.likecount : "100";
                 var viewcount = Convert.ToInt32(item.viewcount) > 0 ? item.viewcount : "1000";
                 // The thumbnail URL is built from the video id. The title is HTML-decoded, so
                 // "&amp;" shows as "&".
-                Entries1.Add(new GetData { ID = item.ID, title = WebUtility.HtmlDecode(item.title), thumbnail = "https://img.youtube.com/vi/" + item.VideoId + "/maxresdefault.jpg", description = item.description, count = dolikecount + " Likes " + viewcount + " Views" });
+                items.Add(new GetData { ID = item.ID, title = WebUtility.HtmlDecode(item.title), thumbnail = "https://img.youtube.com/vi/" + item.VideoId + "/maxresdefault.jpg", description = item.description, count = likecount + " Likes " + viewcount + " Views" });
             }
-            ListView.ItemsSource = Entries1;
+            ListView.ItemsSource = items;
         }
 
         /// <summary>
@@ -64,10 +64,10 @@ namespace SelvoZo.Views
         void Handle_ItemTapped(object sender, Xamarin.Forms.ItemTappedEventArgs e)
         {
             var index = (ListView.ItemsSource as List<GetData>).IndexOf(e.Item as GetData);
-            var idindex = Entries[index].ID;
-            foreach (var thing in DependencyService.Get<ISQLite>().GetVideoId(idindex))
+            var id = Entries[index].ID;
+            foreach (var entry in DependencyService.Get<ISQLite>().GetVideoId(id))
             {
-                Global.selvoZo.VideoID = thing.VideoId;
+                Global.selvoZo.VideoID = entry.VideoId;
             }
             DependencyService.Register<INativePages>();
             DependencyService.Get<INativePages>().StartAc();
@@ -122,9 +122,9 @@ namespace SelvoZo.Views
             var id = ((StackLayout)sender).ClassId;
             // If several rows match, the last VideoId wins. With none, the global VideoID keeps
             // its previous value.
-            foreach (var thing in DependencyService.Get<ISQLite>().GetVideoId(Convert.ToInt32(id)))
+            foreach (var entry in DependencyService.Get<ISQLite>().GetVideoId(Convert.ToInt32(id)))
             {
-                Global.selvoZo.VideoID = thing.VideoId;
+                Global.selvoZo.VideoID = entry.VideoId;
             }
             DependencyService.Register<INativePages>();
             DependencyService.Get<INativePages>().StartAc();
